@@ -41,7 +41,7 @@ namespace BasketApi.Offers
             IEnumerable<BasketItem> discounts = items.Where(i => i.Product.Id == this.discountTypeId);
 
             // check if offer is eligible
-            int timesApplicable = buys.Count() / buyQuantity;
+            int timesApplicable = buys.Count() / (buyTypeId == discountTypeId ? buyQuantity + 1 : buyQuantity);
             for (int i = 0; i < timesApplicable; i++)
             {
                 IEnumerable<BasketItem> applicableDiscount = null;

@@ -62,7 +62,7 @@ namespace BasketApi.Tests
         [Theory]
         [InlineData(1, 1, 1, 2.95)]
         [InlineData(2, 0, 2, 3.10)]
-        [InlineData(0, 4, 0, 3.45)]
+        [InlineData(0, 6, 0, 5.75)]
         public void OffersApply(int butter, int milk, int bread, double total)
         {
             var basketService = this.server.Services.GetRequiredService<IBasketService>();
