@@ -1,6 +1,7 @@
 using BasketApi.Models;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 
 namespace BasketApi.Services
 {
@@ -24,6 +25,7 @@ namespace BasketApi.Services
             this.offerService = offerService;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void AddItem(Basket basket, Product product, int quantity = 1)
         {
             for (var i = 0; i < quantity; i++)
@@ -33,6 +35,7 @@ namespace BasketApi.Services
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public Basket GetBasket(int basketId = -1)
         {
             // if -1, create a new basket for the customer
@@ -58,6 +61,7 @@ namespace BasketApi.Services
         /// </summary>
         /// <param name="basket"></param>
         /// <returns></returns>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public double Total(Basket basket)
         {
             offerService.ApplyOffers(basket.Items);

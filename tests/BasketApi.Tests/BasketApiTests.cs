@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -24,6 +25,8 @@ namespace BasketApi.Tests
         {
             Assert.Equal("1", await Send(HttpMethod.Post, "/api/Basket/Create"));
             Assert.Equal("2", await Send(HttpMethod.Post, "/api/Basket/Create"));
+            var ids = await Task.WhenAll(Enumerable.Range(0, 2000).Select(i => Task.Run(() => Send(HttpMethod.Post, "/api/Basket/Create"))));
+            Assert.Equal(2000, ids.Distinct().Count());
         }
 
         [Fact]
