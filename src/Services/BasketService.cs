@@ -65,8 +65,7 @@ namespace BasketApi.Services
         public double Total(Basket basket)
         {
             offerService.ApplyOffers(basket.Items);
-            var t = basket.Items.Sum(a => a.Price);
-            return t;
+            return basket.Items.Sum(a => a.Price);
         }
     }
 }

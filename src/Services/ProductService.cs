@@ -46,8 +46,7 @@ namespace BasketApi.Services
 
         public Product GetProduct(int productId)
         {
-            var product = products.FirstOrDefault(p => p.Id == productId);
-            return product;
+            return products.FirstOrDefault(p => p.Id == productId);
         }
 
     }
